@@ -1,0 +1,13 @@
+[System.Serializable]
+public enum radarLocationValues {
+	topLeft = 0,
+	topCenter = 1,
+	topRight = 2,
+	middleLeft = 3,
+	middleCenter = 4,
+	middleRight = 5,
+	bottomLeft = 6,
+	bottomCenter = 7,
+	bottomRight = 8,
+	custom = 9,
+}
