@@ -60,6 +60,9 @@ public class CameraControl : MonoBehaviour
 			// in one frame, the last one decides.
 			if(touch.phase==TouchPhase.Moved)
 			{CamButtonDown = true;
+			// The drag turns the orbit: yaw by its x, pitch by its y.
+			x += touch.deltaPosition.x * xSpeed * 0.02f;
+			y += touch.deltaPosition.y * ySpeed * 0.02f;
 			}
 			if(touch.phase==TouchPhase.Ended)
 			{CamButtonDown = false;

@@ -6,7 +6,7 @@ public class GamePlayGUI : MonoBehaviour
     //<summary>
     //Reference to the Helicopter_Script
     //</summary>
-    public Helicopter_Script HelicopterScript;
+    public HelicopterControlScript HelicopterScript;
 
     //<summary>
     //Reference to the Helicoper_Weapon_Script
@@ -238,7 +238,7 @@ public class GamePlayGUI : MonoBehaviour
     public virtual void OnGUI()
     {
       // True only when TargetObjects has zero length, meaning every target is gone.
-      if(HelicopterWeaponScript.No_of_Targets == (HelicopterWeaponScript.No_of_Targets - HelicopterWeaponScript.TargetObjects.length))
+      if(HelicopterWeaponScript.No_of_Targets == (HelicopterWeaponScript.No_of_Targets - HelicopterWeaponScript.TargetObjects.Length))
       {
         // Level progress only moves forward; replaying an earlier level never lowers the saved
         // value.
@@ -322,10 +322,10 @@ public class GamePlayGUI : MonoBehaviour
       }
 
       if(GUI.RepeatButton(new Rect(w*0.85f,h*0.78f,w*0.12f,w*0.12f),"" ,GunBtnStyle))
-      {}
+      {HelicopterWeaponScript.FireGun();}
 
       if(GUI.RepeatButton(new Rect(w*0.73f,h*0.82f,w*0.1f,w*0.1f),"",RocketsBtnStyle))
-      {}
+      {HelicopterWeaponScript.FireRockets();}
 
       // Rank 2 gets only the drop-bomb button; ranks 3 and 4 also get guided missiles; other ranks
       // get neither.

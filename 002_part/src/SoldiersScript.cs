@@ -147,6 +147,16 @@ public class SoldiersScript : MonoBehaviour {
 			Invoke("DestroyObject", 5);
 		}
 	}
+	//A hit by the player's bullet, rocket, homing missile or bomb kills the soldier
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+		string collidedObjectName=collision.gameObject.name;
+		if(collidedObjectName.Equals("Bullet(Clone)") || collidedObjectName.Equals("RocketProjectile(Clone)") || collidedObjectName.Equals("HomingMissilePrefab(Clone)") || collidedObjectName.Equals("Bomb(Clone)"))
+		{
+			Destroyed=true;
+		}
+	}
+
 	//DESTOYING ENEMY
 	public virtual void DestroyObject()
 	{

@@ -59,7 +59,7 @@ public class Tank_ML_Script : MonoBehaviour
 		
 		// This rotation points from the player toward the tank, that is, away from the player.
 		targetRotation=Quaternion.LookRotation(mTransform.position-PlayerHelicopter.position);
-		float targetAngleY=targetRotation.y;
+		float targetAngleY=targetRotation.eulerAngles.y;
 		Quaternion newrotation = mTransform.rotation;
 		Vector3 targetAngle = newrotation.eulerAngles;
 		targetAngle.y = targetAngleY;

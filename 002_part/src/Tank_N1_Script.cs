@@ -66,7 +66,7 @@ public class Tank_N1_Script : MonoBehaviour
 					FireMissile();
 			}
 			targetRotation=Quaternion.LookRotation(mTransform.position-PlayerHelicopter.position);
-			float targetAngleY=targetRotation.y;
+			float targetAngleY=targetRotation.eulerAngles.y;
 			Quaternion newrotation = mTransform.rotation;
 			Vector3 targetAngle = newrotation.eulerAngles;
 			targetAngle.y = targetAngleY;
