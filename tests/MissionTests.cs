@@ -124,7 +124,7 @@ public class MissionTests : GameTest
     {
         Mission(3, "Mi24");
         BombEveryTank();
-        Assert.Equal((4, 0), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("mi24_locked", 1)));
+        Assert.Equal((4, 1), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("Mi24")));
         Assert.True(Drew("GamePlay/MissionComplete") && Drew("GamePlay/TapToFinish"));
         Run("click 640 60", "wait 0");
         Assert.Equal(AppLevelData.doller, PlayerPrefs.GetInt("TotalDoller"));

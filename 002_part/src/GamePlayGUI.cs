@@ -249,7 +249,7 @@ public class GamePlayGUI : MonoBehaviour
           PlayerPrefs.SetInt("Level", temp);
           // Finishing the scene at build index 3 unlocks the MI24 helicopter.
           if(Application.loadedLevel == 3)
-            PlayerPrefs.SetInt(AppLevelData.MI24_LOCKED_KEY, 0);
+            PlayerPrefs.SetInt(AppLevelData.MI24_HELI_KEY, 1);
 
         }
         MissionCompleted = true;
