@@ -123,10 +123,11 @@ namespace UnityEngine
             offset = new Vector2(offset.x + position.x, offset.y + position.y);
         }
 
-        /// <summary>An EndGroup with no group open is ignored; the engine only logs it.</summary>
+        /// <summary>An EndGroup with no group open logs an error, as the engine does.</summary>
         public static void EndGroup()
         {
             if (groups.Count > 0) offset = groups.Pop();
+            else Host.Log("GUI Error: EndGroup with no group open");
         }
     }
 }

@@ -28,5 +28,5 @@ public abstract class GameTest : System.IDisposable
         Run("wait 0", "wait 0");
     }
 
-    public void Dispose() => Assert.DoesNotContain(Host.Logs, l => l.StartsWith("Exception"));
+    public void Dispose() => Assert.DoesNotContain(Host.Logs, l => l.StartsWith("Exception") || l.StartsWith("GUI Error"));
 }

@@ -53,6 +53,10 @@ public class MenuTests : GameTest
         Run(Next, Prev);
         Assert.Equal(new[] { "Gunship" }, Shown());
         Assert.Equal("Gunship", AppLevelData.PlayerHelicopter);
+        PlayerPrefs.SetInt("Mi24", 1);
+        Host.Load(0);
+        Run("wait 0", Next, Next);
+        Assert.Equal("Tiger", AppLevelData.PlayerHelicopter);
     }
 
     [Fact]
@@ -123,7 +127,9 @@ public class MenuTests : GameTest
     public void StoreShowsDetailsIconsAndBalanceStepsWithoutWrapAndGoesBack()
     {
         Player.Start("MainMenu");
-        Run(Store, "wait 0");
+        PlayerPrefs.SetInt("Tiger", 1);
+        Host.Load(0);
+        Run("wait 0", Next, Store, "wait 0");
         Assert.True(Wrote("Apache") && Drew("StoreMenu/BigGun_Icons") && Drew("StoreMenu/Gun_Icon"));
         Assert.False(Drew("StoreMenu/DropBombs_icon") || Drew("MainMenu/Prev_off"));
         Assert.DoesNotContain(Host.Drawn, d => d.Text != null && d.Text.StartsWith("Total"));
@@ -138,6 +144,7 @@ public class MenuTests : GameTest
         Run(Back, "wait 0");
         Assert.True(Wrote("Total Coins: 0") && Drew("MainMenu/play_off"));
         Assert.Equal(new[] { "Gunship" }, Shown());
+        Assert.Equal("Gunship", AppLevelData.PlayerHelicopter);
     }
 
     [Theory]

@@ -398,6 +398,7 @@ public class GamePlayGUI : MonoBehaviour
     //<summary>
     public virtual void AccomplishedDialog()
     {
+      GUI.BeginGroup(new Rect(0f, 0f, w, h));
       GUI.DrawTexture(new Rect(0f, 0f, w, h),AccomplishedTex);
 
       if(GUI.Button(new Rect(w*0.8f,h*0.7f,w*0.15f,h*0.06f),"",RestartBtnStyle))
@@ -430,6 +431,7 @@ public class GamePlayGUI : MonoBehaviour
     //<summary>
     public virtual void FailedDialog()
     {
+      GUI.BeginGroup(new Rect(0f, 0f, w, h));
       GUI.DrawTexture(new Rect(0f, 0f, w, h),FailedTex);
 
       if(GUI.Button(new Rect(w*0.8f,h*0.7f,w*0.15f,h*0.06f),"",RestartBtnStyle))
@@ -454,6 +456,7 @@ public class GamePlayGUI : MonoBehaviour
 
     public virtual void PausedDialog()
     {
+      GUI.BeginGroup(new Rect(0f, 0f, w, h));
       GUI.DrawTexture(new Rect(0f, 0f, w, h),PausedTex);
 
       if(GUI.Button(new Rect(w*0.8f,h*0.6f,w*0.15f,h*0.06f),"",ResumeBtnStyle))

@@ -238,7 +238,8 @@ public class MainMenuController : MonoBehaviour
             
             
             PlayerPrefs.SetInt("Tiger", 1);
-            
+            PlayerPrefs.Save();
+            LockedArray.Remove(3);
         }
 
         if (GUI.Button(MoreBtnRect.rect, string.Empty, MoreGUIStyle))
@@ -299,9 +300,11 @@ public class MainMenuController : MonoBehaviour
             }
         }
         // The Next arrow is hidden on the last reachable slot, counted as unlocked count minus
-        // one. With five aircraft and two locked, it disappears at count 2. This only matches the
-        // real last unlocked index when the unlocked aircraft sit at the lowest indices.
-        if (count != Arr_Helicopters.Length - LockedArray.Count - 1)
+        // one, when no unlocked index lies above it. With five aircraft and two locked, it
+        // disappears at count 2 unless 3 or 4 is unlocked; otherwise Next wraps back to 0.
+        int last = Arr_Helicopters.Length - 1;
+        while (islocked(last)) last--;
+        if (count != Arr_Helicopters.Length - LockedArray.Count - 1 || count < last)
         {
             if (GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.height * 0.2f), string.Empty, NextGUIStyle))
             {
@@ -388,6 +391,7 @@ public class MainMenuController : MonoBehaviour
             showMainMenu = true;
             Arr_Helicopters[count].SetActive(false);
             count = 0;
+            AppLevelData.PlayerHelicopter = Arr_Helicopters[count].name;
             ShareCheck = false;
             storeCheck = false;
             playCheck = false;
@@ -574,6 +578,7 @@ public class MainMenuController : MonoBehaviour
     /// </summary>
     public void ExitDialog()
     {
+        GUI.BeginGroup(new Rect(0, 0, w, h));
         GUI.DrawTexture(new Rect(0, 0, w, h), ExitTex);
         if (GUI.Button(new Rect(w * 0.40f, h * 0.6f, w * 0.06f, h * 0.06f), string.Empty, YesBtnStyle))
             Application.Quit();

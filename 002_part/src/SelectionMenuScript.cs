@@ -199,7 +199,7 @@ public class SelectionMenuScript : MonoBehaviour {
 			
 			// Holding the pointer over the rect starts the mission straight away; there is no
 			// separate button click.
-			if(DrawHover && BtnRects[level-1].Contains(TouchPos)){
+			if(DrawHover && BtnRects[level-1].Contains(new Vector2(TouchPos.x + menuRect.x, TouchPos.y + menuRect.y))){
 				//draw hover
 				GUI.DrawTexture(LevelRect,LevelHoverTexArr[level-1]);
 				
@@ -219,7 +219,7 @@ public class SelectionMenuScript : MonoBehaviour {
 			
 			
 			
-			if(DrawHover && BtnRects[level-1].Contains(TouchPos)){
+			if(DrawHover && BtnRects[level-1].Contains(new Vector2(TouchPos.x + menuRect.x, TouchPos.y + menuRect.y))){
 				//draw hover
 				GUI.DrawTexture(LevelRect,LevelLockTexArr[level-1]);
 			}

@@ -34,9 +34,6 @@ public class SoldierWeapon : MonoBehaviour
 	public virtual void Update () 
 	{
 		Vector3 PlayerDistance=mTransform.position-PlayerTransform.position;
-		// Random.Range with int arguments returns 5 to 10 inclusive. It runs every frame, so any
-		// Inspector value for this field is replaced.
-		weapon_Fire_Delay=Random.Range(5,11);
 		if(soldierScript.enemyState==EnemyStates.FIRE)
 		{
 			if(weapon_Fire_Timer >= weapon_Fire_Delay)
@@ -58,8 +55,10 @@ public class SoldierWeapon : MonoBehaviour
 				}
 				
 				// The timer resets even when the player is out of range, so the next attempt waits
-				// a full delay.
+				// a full delay. Random.Range with int arguments returns 5 to 10 inclusive; it is
+				// rolled once per attempt, so the first delay is the Inspector value.
 				weapon_Fire_Timer = 0;
+				weapon_Fire_Delay=Random.Range(5,11);
 			}
 		}
 		//Update the Weapon Timer with Time Elapsed since Last Frame

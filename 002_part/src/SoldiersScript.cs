@@ -81,9 +81,10 @@ public class SoldiersScript : MonoBehaviour {
 			}
 			else if(enemyState==EnemyStates.RUN)
 			{
-				// Arrival is a box of plus or minus Range on x and z around DestPos. The Lerp only
-				// approaches the target, so this box is what ends the run.
-				if(mTransform.position.x<=DestPos.x+Range && mTransform.position.x>=DestPos.x-Range && mTransform.position.z <= DestPos.y+Range && mTransform.position.z>=DestPos.y -Range)
+				// Arrival is a box of plus or minus Range, at least 1, on x and z around DestPos. The
+				// Lerp only approaches the target, so this box is what ends the run.
+				float box = Range > 0 ? Range : 1;
+				if(mTransform.position.x<=DestPos.x+box && mTransform.position.x>=DestPos.x-box && mTransform.position.z <= DestPos.y+box && mTransform.position.z>=DestPos.y -box)
 				{
 					
 					enemyState = EnemyStates.FIRE;
