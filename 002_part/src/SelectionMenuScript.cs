@@ -114,8 +114,8 @@ public class SelectionMenuScript : MonoBehaviour {
 			
 			DrawHover= true;
 	        // Unity's mouse position counts y from the bottom, while GUI counts it from the top,
-	        // so y is flipped and then offset to be relative to the menu group.
-	        TouchPos = new Vector2(Input.mousePosition.x - menuRect.x, h - Input.mousePosition.y - menuRect.y);
+	        // so y is flipped; the point stays in screen coordinates, as BtnRects are.
+	        TouchPos = new Vector2(Input.mousePosition.x, h - Input.mousePosition.y);
 		}else DrawHover = false;
 		
 		
@@ -199,7 +199,7 @@ public class SelectionMenuScript : MonoBehaviour {
 			
 			// Holding the pointer over the rect starts the mission straight away; there is no
 			// separate button click.
-			if(DrawHover && BtnRects[level-1].Contains(new Vector2(TouchPos.x + menuRect.x, TouchPos.y + menuRect.y))){
+			if(DrawHover && BtnRects[level-1].Contains(TouchPos)){
 				//draw hover
 				GUI.DrawTexture(LevelRect,LevelHoverTexArr[level-1]);
 				
@@ -219,7 +219,7 @@ public class SelectionMenuScript : MonoBehaviour {
 			
 			
 			
-			if(DrawHover && BtnRects[level-1].Contains(new Vector2(TouchPos.x + menuRect.x, TouchPos.y + menuRect.y))){
+			if(DrawHover && BtnRects[level-1].Contains(TouchPos)){
 				//draw hover
 				GUI.DrawTexture(LevelRect,LevelLockTexArr[level-1]);
 			}
