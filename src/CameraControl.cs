@@ -108,5 +108,4 @@ public class CameraControl : MonoBehaviour
 		return Mathf.Clamp (angle, min, max);
 	}
 	
-	public virtual void Main() { }
 }

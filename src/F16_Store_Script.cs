@@ -11,6 +11,4 @@ public class F16_Store_Script : MonoBehaviour
         gameObject.SetActive(false);
     }               
 
-  public virtual void Main()
-  {}
 }

@@ -480,6 +480,4 @@ public class GamePlayGUI : MonoBehaviour
       GUI.EndGroup();
     }
 
-  public virtual void Main()
-  {}
 }

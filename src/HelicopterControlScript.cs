@@ -77,6 +77,4 @@ public class HelicopterControlScript : MonoBehaviour
 	    VSliderValue = GUI.VerticalSlider(new Rect(w*0.9f, h*0.1f, w*0.1f, h*0.8f), VSliderValue, -1, 1);
 	   
 	 } 
-  public virtual void Main()
-  {}
 }

@@ -124,5 +124,4 @@ public class Helicopter_Weapon_Script : MonoBehaviour
 		}
 	}
 	
-	public virtual void Main() { }
 }

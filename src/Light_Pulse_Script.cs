@@ -9,6 +9,4 @@ public class Light_Pulse_Script : MonoBehaviour
 		light.intensity = (Mathf.Sin(Time.time*5))*5;
 	}
 	
-	public virtual void Main() { }
-	
 }

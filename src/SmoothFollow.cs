@@ -57,17 +57,6 @@ public class SmoothFollow : MonoBehaviour
 #endregion Variables	
 
 #region Functions
-	/// <summary>
-	/// These match the field defaults. Serialized Inspector values are applied after construction
-	/// and replace them.
-	/// </summary>
-	public SmoothFollow()
-	{
-		distance = 10;
-		height = 5;
-		heightDamping = 2;
-		rotationDamping = 3;
-	}
 	public virtual void Awake() { mTransform = transform; }
 	
 	public virtual void Start () 
@@ -154,5 +143,4 @@ public class SmoothFollow : MonoBehaviour
 	}
 #endregion Functions
 
-	public virtual void Main() {}
 }

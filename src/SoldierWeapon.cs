@@ -80,5 +80,4 @@ public class SoldierWeapon : MonoBehaviour
 		GameObject Bullet = (GameObject)Instantiate(BulletPrefab, RocketLauncher.transform.position, targetRotation);
 		
 	}
-	public virtual void Main() { }
 }

@@ -164,5 +164,4 @@ public class SoldiersScript : MonoBehaviour {
 		Object.Destroy(gameObject);
 	}
 	
-	public virtual void Main() { }
 }

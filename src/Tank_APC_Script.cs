@@ -80,6 +80,4 @@ public class Tank_APC_Script : MonoBehaviour
 		Object.Destroy(gameObject);
 	}
 	
-	public virtual void Main() { }
-	
 }

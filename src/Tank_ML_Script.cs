@@ -163,6 +163,4 @@ public class Tank_ML_Script : MonoBehaviour
 		Object.Destroy(gameObject);
 	}
 	
-	public virtual void Main() { }
-	
 }

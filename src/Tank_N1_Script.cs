@@ -153,6 +153,4 @@ public class Tank_N1_Script : MonoBehaviour
 		Object.Destroy(gameObject);
 	}
 	
-	public virtual void Main() { }
-	
 }
