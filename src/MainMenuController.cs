@@ -706,6 +706,6 @@ public class MainMenuController : MonoBehaviour
     /// </summary>
     public bool islocked(int index)
     {
-        return LockedArray.Contains(index)? true:false;
+        return LockedArray.Contains(index);
     }
 }

@@ -91,9 +91,8 @@ public class SelectionMenuScript : MonoBehaviour {
 			LockRects[6] = new Rect(w*(0.52f),h*(0.55f),w*(0.06f),h*(0.12f));
 			LockRects[7] = new Rect(w*(0.75f),h*(0.55f),w*(0.06f),h*(0.12f));
 				
-			int i = 1;
 		//level set textures
-		for(i=0;i<8;i++){
+		for(int i=0;i<8;i++){
 			// Mission i+1 counts as unlocked when the saved "Level" is at least i+1; with no saved
 			// key the count is 0, so every mission shows its lock texture.
 			if(i+1<=PlayerPrefs.GetInt("Level"))

@@ -70,14 +70,14 @@ public class SoldierWeapon : MonoBehaviour
 	public virtual void FireMissile()
 	{
 		//Create a new Missile from the Prefab and set its position and Rotation same as Missile Launcher GameObject
-		GameObject Rocket = (GameObject)Instantiate(RocketPrefab, RocketLauncher.transform.position, mTransform.rotation);
+		Instantiate(RocketPrefab, RocketLauncher.transform.position, mTransform.rotation);
 	}
 
 	public virtual void FireBullet()
 	{
 		// Bullets aim straight at the player; rockets use the soldier's own facing.
 		Quaternion targetRotation = Quaternion.LookRotation(PlayerTransform.position - mTransform.position, Vector3.up);
-		GameObject Bullet = (GameObject)Instantiate(BulletPrefab, RocketLauncher.transform.position, targetRotation);
+		Instantiate(BulletPrefab, RocketLauncher.transform.position, targetRotation);
 		
 	}
 }

@@ -146,10 +146,9 @@ public class Tank_ML_Script : MonoBehaviour
 		gameObject.tag = "Finish";
 		HelicopterWeaponScript.UpdateTargetObjects();
 
-		GameObject GO = null;
 		// The smoke is parented under the first child's first child, which requires that
 		// hierarchy. It sits 200 units up locally, turned 270° on x.
-		GO = (GameObject)Instantiate(smoke);
+		GameObject GO = (GameObject)Instantiate(smoke);
 		GO.transform.parent = transform.GetChild (0).GetChild (0);
 		GO.transform.localPosition = new Vector3 (0, 200, 0);
 		GO.transform.localRotation = Quaternion.Euler (new Vector3 (270, 0, 0));

@@ -136,8 +136,7 @@ public class Tank_N1_Script : MonoBehaviour
 		animator.SetBool("Destroy", true);
 		gameObject.tag = "Finish";
 		HelicopterWeaponScript.UpdateTargetObjects();
-		GameObject GO = null;
-		GO = (GameObject)Instantiate(smoke);
+		GameObject GO = (GameObject)Instantiate(smoke);
 		// This requires a child with its own child. The smoke sits 200 units up locally, turned
 		// 270° on x.
 		GO.transform.parent = transform.GetChild (0).GetChild (0);
